@@ -1,0 +1,142 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the paddle by the first touch's drag delta, clamped to a box of x in -7.5..7.5 and y in
+/// -12.7..0.19751.
+/// </summary>
+public class grdrag : MonoBehaviour {
+	public static float a=0.02f;
+	public float upd=-2.08f;
+	// Use this for initialization
+	void Start () {
+		// Integer division: 480/Screen.width is 0 for widths over 480, zeroing a; the static value
+		// also compounds on every Start.
+		a *= 480 / Screen.width;
+		gameObject.name = "greenpaddle";
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate () {
+	
+		// Only the first touch steers the paddle.
+		if (Input.touchCount > 0) {
+
+			Vector3 deln,movelvec;
+			Vector2 up = new Vector2(0, 1);
+			Vector2 side = new Vector2(1, 0);
+			deln = Input.GetTouch(0).deltaPosition;
+			movelvec=deln*a;
+			// Inside the box the Rigidbody moves freely; at any edge only the branches below
+			// apply.
+			if( gameObject.transform.position.y < .19751) {
+				if (gameObject.transform.position.y > -12.7) {
+					if (gameObject.transform.position.x < 7.5){
+						if (gameObject.transform.position.x > -7.5){
+							this.GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movelvec);
+						}else {
+
+							// At the top limit upd only downward or sideways drags are allowed, so
+							// the paddle can leave the edge but not pass it.
+							if (gameObject.transform.position.y >= upd){
+								if (Vector2.Dot(deln, up) <=0){
+									gameObject.transform.Translate(deln*a);
+								}
+								
+							}else if (gameObject.transform.position.y <=  -12.7){
+								if (Vector2.Dot(deln, up)>= 0){
+									gameObject.transform.Translate(deln*a);
+								}
+								
+							}else if(gameObject.transform.position.x>=7.5) {
+								if (Vector2.Dot(deln, side) <=0){
+									gameObject.transform.Translate(deln*a);
+								}
+								
+							}else if (gameObject.transform.position.x <= -7.5 ){
+								if (Vector2.Dot(deln, side)>= 0){
+									gameObject.transform.Translate(deln*a);
+								}
+								
+							}
+							
+						}
+					}else {
+						
+						if (gameObject.transform.position.y >= upd){
+							if (Vector2.Dot(deln, up) <=0){
+								gameObject.transform.Translate(deln*a);
+							}
+							
+						}else if (gameObject.transform.position.y <=  -12.7){
+							if (Vector2.Dot(deln, up)>= 0){
+								gameObject.transform.Translate(deln*a);
+							}
+							
+						}else if(gameObject.transform.position.x>=7.5) {
+							if (Vector2.Dot(deln, side) <=0){
+								gameObject.transform.Translate(deln*a);
+							}
+							
+						}else if (gameObject.transform.position.x <= -7.5 ){
+							if (Vector2.Dot(deln, side)>= 0){
+								gameObject.transform.Translate(deln*a);
+							}
+							
+						}
+						
+					}
+				}else {
+					
+					if (gameObject.transform.position.y >= upd){
+						if (Vector2.Dot(deln, up) <=0){
+							gameObject.transform.Translate(deln*a);
+						}
+						
+					}else if (gameObject.transform.position.y <=  -12.7){
+						if (Vector2.Dot(deln, up)>= 0){
+							gameObject.transform.Translate(deln*a);
+						}
+						
+					}else if(gameObject.transform.position.x>=7.5) {
+						if (Vector2.Dot(deln, side) <=0){
+							gameObject.transform.Translate(deln*a);
+						}
+						
+					}else if (gameObject.transform.position.x <= -7.5 ){
+						if (Vector2.Dot(deln, side)>= 0){
+							gameObject.transform.Translate(deln*a);
+						}
+						
+					}
+					
+				}
+			}else {
+				
+				if (gameObject.transform.position.y >= upd){
+					if (Vector2.Dot(deln, up) <=0){
+						gameObject.transform.Translate(deln*a);
+					}
+					
+				}else if (gameObject.transform.position.y <=  -12.7){
+					if (Vector2.Dot(deln, up)>= 0){
+						gameObject.transform.Translate(deln*a);
+					}
+					
+				}else if(gameObject.transform.position.x>=7.5) {
+					if (Vector2.Dot(deln, side) <=0){
+						gameObject.transform.Translate(deln*a);
+					}
+					
+				}else if (gameObject.transform.position.x <= -7.5 ){
+					if (Vector2.Dot(deln, side)>= 0){
+						gameObject.transform.Translate(deln*a);
+					}
+					
+				}
+				
+			}
+			
+		}
+	
+	}
+}
