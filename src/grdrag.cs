@@ -9,9 +9,8 @@ public class grdrag : MonoBehaviour {
 	public float upd=-2.08f;
 	// Use this for initialization
 	void Start () {
-		// Integer division: 480/Screen.width is 0 for widths over 480, zeroing a; the static value
-		// also compounds on every Start.
-		a *= 480 / Screen.width;
+		// 0.02 on a 480-pixel-wide screen, scaled to this one.
+		a = 0.02f * 480 / Screen.width;
 		gameObject.name = "greenpaddle";
 	}
 	

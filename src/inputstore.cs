@@ -44,11 +44,11 @@ public class inputstore : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Without the sentinel check, new DateTime would throw for day 32.
+		// Day 32 is the sentinel for no stored birthday.
 		if (dd != 32){
-			// Compares this year's month and day; Feb 29 throws in non-leap years. "ggiven" blocks
+			// Compares today's month and day, so a 29 February birthday is safe. "ggiven" blocks
 			// a repeat greeting.
-			if (DateTime.Today.Equals (new DateTime(ye,mm,dd))  && ggive ==0){
+			if (DateTime.Today.Month == mm && DateTime.Today.Day == dd  && ggive ==0){
 				Application.LoadLevel(2);
 			}
 		}
@@ -56,10 +56,10 @@ public class inputstore : MonoBehaviour {
 	}
 	public void onokay (){
 		plname=nm.text;
-		// int.Parse throws on empty or non-numeric input before validation runs.
-		mm=int.Parse(m.text);
-		dd=int.Parse(d.text);
-		yy=int.Parse(y.text);
+		// Empty or non-numeric input parses as 0, which cvdt rejects.
+		int.TryParse(m.text, out mm);
+		int.TryParse(d.text, out dd);
+		int.TryParse(y.text, out yy);
 
 		// Invalid dates reset the fields to placeholders and show the error panel.
 		if (!cvdt (yy,mm,dd)) {
@@ -77,7 +77,7 @@ public class inputstore : MonoBehaviour {
 			ty.SetActive(true);
 			// "dataent" lets googlesocial attempt auto sign-in from now on.
 			PlayerPrefs.SetInt("dataent",1);
-			if (DateTime.Today.Equals (new DateTime(ye,mm,dd))) {
+			if (DateTime.Today.Month == mm && DateTime.Today.Day == dd) {
 				Application.LoadLevel(2);
 			}
 		}

@@ -33,6 +33,7 @@ public class lfshift : MonoBehaviour {
 	{
 		PlayerPrefs.SetInt ("nc" + pins.lord, 1);
 		PlayerPrefs.SetInt ("lclr", pins.lord);
+		buttext.lcl = pins.lord;
 		temp = PlayerPrefs.GetInt ("ncl", 0);
 		temp++;
 		PlayerPrefs.SetInt ("ncl", temp);

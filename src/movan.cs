@@ -6,7 +6,7 @@ public class movan : MonoBehaviour {
     public static float sf = 0.04f;
     // Use this for initialization
     void Start () {
-		sf*=480/Screen.width;
+		sf = 0.04f * 480 / Screen.width;
         
     }
 	

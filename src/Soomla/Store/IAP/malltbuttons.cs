@@ -28,6 +28,19 @@ public class malltbuttons : MonoBehaviour {
 
 	void Awake()
 	{
+		// Mallets that levfail's achievement rewards announced.
+		if (levfail.r == 1) {
+			StoreInventory.GiveItem ("redmallet", 1);
+			levfail.r = 0;
+		}
+		if (levfail.b == 1) {
+			StoreInventory.GiveItem ("bluemallet", 1);
+			levfail.b = 0;
+		}
+		if (levfail.sg == 1) {
+			StoreInventory.GiveItem ("smgmallet", 1);
+			levfail.sg = 0;
+		}
 		if (StoreInventory.GetItemBalance ("redmallet") == 0) {
 			redb.interactable=false;
 		}
