@@ -10,13 +10,14 @@ using Soomla.Store;
 using Soomla.Store.IAP;
 using Object = UnityEngine.Object;
 
-static class Program
+/// <summary>Its scene builders serve the tests too.</summary>
+public static class Program
 {
 	static readonly List<GameObject> scene = new List<GameObject>();
 	static readonly string[] mallets = { "redmallet", "bluemallet", "purplemallet", "smgmallet", "sprmallet" };
 
 	/// <summary>A scene object: built inactive, so that Awake runs once its fields are set.</summary>
-	static GameObject Obj(string name, Vector3 position = new Vector3(), GameObject parent = null)
+	public static GameObject Obj(string name, Vector3 position = new Vector3(), GameObject parent = null)
 	{
 		GameObject o = new GameObject(name);
 		o.SetActive(false);
@@ -27,28 +28,28 @@ static class Program
 	}
 
 	/// <summary>Awake for the whole scene, as a scene load does.</summary>
-	static void Open()
+	public static void Open()
 	{
 		scene.ForEach(o => o.SetActive(true));
 		scene.Clear();
 	}
 
 	/// <summary>A panel or prefab, which stays hidden.</summary>
-	static GameObject Hidden(string name)
+	public static GameObject Hidden(string name)
 	{
 		GameObject o = new GameObject(name);
 		o.SetActive(false);
 		return o;
 	}
 
-	static Text Label(string name, string text = "")
+	public static Text Label(string name, string text = "")
 	{
 		Text t = Obj(name).AddComponent<Text>();
 		t.text = text;
 		return t;
 	}
 
-	static T Ball<T>(GameObject o) where T : Component, new()
+	public static T Ball<T>(GameObject o) where T : Component, new()
 	{
 		o.AddComponent<SpriteRenderer>();
 		o.AddComponent<SphereCollider>();
@@ -57,7 +58,7 @@ static class Program
 	}
 
 	/// <summary>A paddle: a solid collider that pops bubbles, and a trigger that hears balls; returns the trigger.</summary>
-	static SphereCollider Paddle(GameObject o)
+	public static SphereCollider Paddle(GameObject o)
 	{
 		o.AddComponent<AudioSource>();
 		o.AddComponent<Rigidbody>();
@@ -67,6 +68,15 @@ static class Program
 		o.AddComponent<malletsound>().m1 = Resources.Load<AudioClip>("mallethit");
 		o.AddComponent<grdrag>();
 		return sense;
+	}
+
+	/// <summary>The music prefab: its clone is the playing music, "mainaudio(Clone)".</summary>
+	public static GameObject MusicPrefab()
+	{
+		GameObject prefab = Hidden("mainaudio");
+		prefab.AddComponent<AudioSource>();
+		prefab.AddComponent<ddes>();
+		return prefab;
 	}
 
 	static void Say(string what) => Console.WriteLine("== " + what);
@@ -86,9 +96,7 @@ static class Program
 
 	static void Main()
 	{
-		GameObject musicPrefab = Hidden("mainaudio");
-		musicPrefab.AddComponent<AudioSource>();
-		musicPrefab.AddComponent<ddes>();
+		GameObject musicPrefab = MusicPrefab();
 		Object.Instantiate(musicPrefab, new Vector3(), Quaternion.identity);
 		buttext[] buttons = Menu(musicPrefab, out inputstore profile, out googlesocial social);
 		Run(1);
@@ -148,7 +156,7 @@ static class Program
 	}
 
 	/// <summary>Scene 0: music and audio settings, profile, sign-in, store, recording and level select.</summary>
-	static buttext[] Menu(GameObject musicPrefab, out inputstore profile, out googlesocial social)
+	public static buttext[] Menu(GameObject musicPrefab, out inputstore profile, out googlesocial social)
 	{
 		Audioset audio = Obj("audio").AddComponent<Audioset>();
 		audio.audpan = Hidden("audiopanel");
@@ -191,7 +199,7 @@ static class Program
 	}
 
 	/// <summary>Scene 1: the paddle and its joint, the level's bubbles and ball, the panels and the mallet buttons.</summary>
-	static SphereCollider Level(out GameObject[] bubbles, out GameObject ball, out GameObject clear)
+	public static SphereCollider Level(out GameObject[] bubbles, out GameObject ball, out GameObject clear)
 	{
 		SphereCollider sense = Paddle(Obj("paddle", new Vector3(0, -8, 0)));
 		GameObject joint = Obj("joint", new Vector3(0, -8, 0));

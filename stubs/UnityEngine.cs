@@ -469,6 +469,7 @@ namespace UnityEngine
 		internal static void Remove(GameObject o)
 		{
 			objects.Remove(o);
+			o.transform.parent = null;
 			foreach (Transform child in o.transform.children.ToList())
 				Remove(child.gameObject);
 		}
