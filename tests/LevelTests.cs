@@ -116,6 +116,7 @@ public class LevelTests : GameTest
 		Assert.Equal("purpleball", ball.name);
 		Assert.Equal("rfdef3", ball.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.NotNull(ball.GetComponent<adballscr>());
+		Assert.True(ball.GetComponent<Ballscript>().trg.isTrigger);
 		Assert.Contains("purpleball plays ballhit", Log(() => Engine.Contact(paddle.GetComponent<SphereCollider>(), ball.GetComponent<SphereCollider>())));
 
 		ball.transform.position = new Vector3(0, 22, 0);
@@ -214,6 +215,21 @@ public class LevelTests : GameTest
 		levclear.bcl = 4;
 		Engine.Frame();
 		Assert.Equal(6, PlayerPrefs.GetInt("lclr"));
+	}
+
+	[Fact]
+	public void AfterTenFallsOnAClearedLevelTheShareIsOfferedInsteadOfTheSkip()
+	{
+		PlayerPrefs.SetInt("lclr", 12);
+		pins.lord = 5;
+		PlayerPrefs.SetInt("atm5", -7);
+		Play();
+		levfail.lfail = true;
+		Engine.Frame();
+		Engine.Frame();
+		lfshift shift = fail.lf.GetComponent<lfshift>();
+		Assert.False(shift.stuc.activeSelf);
+		Assert.True(shift.str.activeSelf);
 	}
 
 	[Fact]
