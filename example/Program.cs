@@ -83,6 +83,12 @@ public static class Program
 
 	static string Balances() => string.Join(", ", mallets.Select(m => m + " " + StoreInventory.GetItemBalance(m)));
 
+	static string Levels(buttext[] buttons)
+	{
+		return string.Join(", ", buttons.Select(b => b.butord + (b.gameObject.activeSelf ? " " + b.GetComponent<Image>().sprite.name : " hidden")))
+			+ "; shown after level 1: " + (GameObject.Find("after level 1") != null);
+	}
+
 	static int Run(int frames)
 	{
 		for (int i = 0; i < frames; i++)
@@ -101,7 +107,8 @@ public static class Program
 		buttext[] buttons = Menu(musicPrefab, out inputstore profile, out googlesocial social);
 		Run(1);
 		Say("scene 0: data panel shown " + profile.dpan.activeSelf + "; store: " + Balances());
-		Say("level buttons: " + string.Join(", ", buttons.Select(b => b.butord + (b.gameObject.activeSelf ? " " + b.GetComponent<Image>().sprite.name : " hidden"))));
+		Say("level buttons: " + Levels(buttons));
+		Say("recording button reads " + GameObject.Find("reclabel").GetComponent<Text>().text);
 
 		DateTime birthday = DateTime.Today.AddDays(1);
 		profile.nm.text = "Ada";
@@ -152,7 +159,7 @@ public static class Program
 		Say("menu pressed: scene " + Run(1) + " loads");
 		buttons = Menu(musicPrefab, out profile, out social);
 		Run(1);
-		Say("scene 0: level buttons: " + string.Join(", ", buttons.Select(b => b.butord + (b.gameObject.activeSelf ? " " + b.GetComponent<Image>().sprite.name : " hidden"))));
+		Say("scene 0: level buttons: " + Levels(buttons));
 	}
 
 	/// <summary>Scene 0: music and audio settings, profile, sign-in, store, recording and level select.</summary>
@@ -192,6 +199,7 @@ public static class Program
 			number.text = n.ToString();
 			buttons[n - 1] = b.AddComponent<buttext>();
 		}
+		Obj("after level 1").AddComponent<nextactive>().k = 1;
 		Obj("epo");
 		Obj("play").AddComponent<gameplay>();
 		Open();
