@@ -14,13 +14,12 @@ using Object = UnityEngine.Object;
 public static class Program
 {
 	static readonly List<GameObject> scene = new List<GameObject>();
-	static readonly string[] mallets = { "redmallet", "bluemallet", "purplemallet", "smgmallet", "sprmallet" };
+	static readonly string[] mallets = new JalvizoAssets().GetGoods().Select(g => g.ItemId).ToArray();
 
 	/// <summary>A scene object: built inactive, so that Awake runs once its fields are set.</summary>
 	public static GameObject Obj(string name, Vector3 position = new Vector3(), GameObject parent = null)
 	{
-		GameObject o = new GameObject(name);
-		o.SetActive(false);
+		GameObject o = Hidden(name);
 		o.transform.position = position;
 		o.transform.parent = parent?.transform;
 		scene.Add(o);

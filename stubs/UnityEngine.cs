@@ -445,11 +445,15 @@ namespace UnityEngine
 				return;
 			Vector3 va = a.GetComponent<Rigidbody>()?.velocity ?? new Vector3();
 			Vector3 vb = b.GetComponent<Rigidbody>()?.velocity ?? new Vector3();
-			bool trigger = a.isTrigger || b.isTrigger;
-			foreach (Component c in a.gameObject.components.ToList())
-				Send(c, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? b : new Collision { relativeVelocity = va - vb });
-			foreach (Component c in b.gameObject.components.ToList())
-				Send(c, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? a : new Collision { relativeVelocity = vb - va });
+			Notify(a, b, va - vb);
+			Notify(b, a, vb - va);
+		}
+
+		static void Notify(Collider self, Collider other, Vector3 relativeVelocity)
+		{
+			bool trigger = self.isTrigger || other.isTrigger;
+			foreach (Component c in self.gameObject.components.ToList())
+				Send(c, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? other : new Collision { relativeVelocity = relativeVelocity });
 		}
 
 		/// <summary>A new start: no objects, no saved prefs, time at zero and running, no touches, signed out.</summary>

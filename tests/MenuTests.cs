@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Soomla.Store;
 using Soomla.Store.IAP;
 using UnityEngine;
@@ -8,7 +9,7 @@ using Xunit;
 /// <summary>Scene 0 and the scenes it loads: audio, profile, gift, Play Games, store, level select, recording.</summary>
 public class MenuTests : GameTest
 {
-	static readonly string[] mallets = { "redmallet", "bluemallet", "purplemallet", "smgmallet", "sprmallet" };
+	static readonly string[] mallets = new JalvizoAssets().GetGoods().Select(g => g.ItemId).ToArray();
 
 	[Fact]
 	public void MusicButtonDestroysOrRecreatesTheMusicAndTheSoundButtonTogglesBothSavedForTheNextAwake()
