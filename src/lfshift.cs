@@ -32,11 +32,14 @@ public class lfshift : MonoBehaviour {
 	public void nexlev()
 	{
 		PlayerPrefs.SetInt ("nc" + pins.lord, 1);
-		PlayerPrefs.SetInt ("lclr", pins.lord);
-		buttext.lcl = pins.lord;
-		temp = PlayerPrefs.GetInt ("ncl", 0);
-		temp++;
-		PlayerPrefs.SetInt ("ncl", temp);
+		// A level skipped before, or below the best cleared, keeps the saved best and the skip count.
+		if (PlayerPrefs.GetInt ("lclr", 0) < pins.lord) {
+			PlayerPrefs.SetInt ("lclr", pins.lord);
+			buttext.lcl = pins.lord;
+			temp = PlayerPrefs.GetInt ("ncl", 0);
+			temp++;
+			PlayerPrefs.SetInt ("ncl", temp);
+		}
 		pins.lord++;
 		Application.LoadLevel (1);
 	}

@@ -215,6 +215,16 @@ public class LevelTests : GameTest
 		levclear.bcl = 4;
 		Engine.Frame();
 		Assert.Equal(6, PlayerPrefs.GetInt("lclr"));
+
+		pins.lord = 5;
+		Play();
+		levfail.lfail = true;
+		Engine.Frame();
+		Engine.Frame();
+		shift = fail.lf.GetComponent<lfshift>();
+		Assert.True(shift.stuc.activeSelf);
+		shift.nexlev();
+		Assert.Equal(new[] { 6, 6, 1 }, new[] { PlayerPrefs.GetInt("lclr"), buttext.lcl, PlayerPrefs.GetInt("ncl") });
 	}
 
 	[Fact]
