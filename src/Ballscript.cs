@@ -45,11 +45,9 @@ public class Ballscript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		Vector2 vr = (Vector2)GetComponent<Rigidbody> ().velocity;
-
 		// A ball clears only while rising past upc; one moving down above that line is not
 		// counted.
-		if(gameObject.transform.position.y>upc && vr.y>0)
+		if(gameObject.transform.position.y>upc && GetComponent<Rigidbody> ().velocity.y>0)
 		{
 			// Each clear is saved under the key red at once.
 			achivement.rb+=1;

@@ -12,7 +12,6 @@ public class Drag : MonoBehaviour {
 
 	Vector3 touchDeltaPosition;
 
-        Vector3 tdp;
         Vector3 fp;
         Vector3 pdif;
         
@@ -54,13 +53,12 @@ public class Drag : MonoBehaviour {
 		{
 			// Keeps the finger's screen offset from the joint, so a drag moves it without jumping
 			// to the fingertip.
-			pdif=(Vector3)(mytouch.position-(Vector2)Camera.main.WorldToScreenPoint(gameObject.transform.position));
+			pdif=mytouch.position-(Vector2)Camera.main.WorldToScreenPoint(gameObject.transform.position);
 		}
 		
 		if(mytouch.phase==TouchPhase.Moved && Input.touchCount>0)
 		{
-			tdp=(Vector3)(mytouch.position-(Vector2)pdif);
-                        fp=Camera.main.ScreenToWorldPoint(tdp);
+                        fp=Camera.main.ScreenToWorldPoint(mytouch.position-(Vector2)pdif);
 			fp.z=0;
 
 			// While off the paddle, the joint only follows drags not pushing further along that

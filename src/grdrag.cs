@@ -20,18 +20,17 @@ public class grdrag : MonoBehaviour {
 		// Only the first touch steers the paddle.
 		if (Input.touchCount > 0) {
 
-			Vector3 deln,movelvec;
+			Vector3 deln;
 			Vector2 up = new Vector2(0, 1);
 			Vector2 side = new Vector2(1, 0);
 			deln = Input.GetTouch(0).deltaPosition;
-			movelvec=deln*a;
 			// Inside the box the Rigidbody moves freely; at any edge only the branches below
 			// apply.
 			if( gameObject.transform.position.y < .19751) {
 				if (gameObject.transform.position.y > -12.7) {
 					if (gameObject.transform.position.x < 7.5){
 						if (gameObject.transform.position.x > -7.5){
-							this.GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + movelvec);
+							this.GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + deln*a);
 						}else {
 
 							// At the top limit upd only downward or sideways drags are allowed, so

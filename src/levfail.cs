@@ -8,8 +8,6 @@ public class levfail : MonoBehaviour {
 	public static int lfirst;
 	public static int lsec;
 	public static int lthr;
-	private int temp;
-	private int t;
 	public   UnityEngine.UI.Text rt;
     public static bool lfail=false;
     public static int r;
@@ -37,8 +35,7 @@ public class levfail : MonoBehaviour {
 	void Update () {
 		if (lfail==true) {
 			OnFcl ();
-			temp = PlayerPrefs.GetInt ("atm" + pins.lord, 3);
-			PlayerPrefs.SetInt ("atm" + pins.lord, temp - 1);
+			PlayerPrefs.SetInt ("atm" + pins.lord, PlayerPrefs.GetInt ("atm" + pins.lord, 3) - 1);
 			lfail = false;
 			lf.SetActive (true);
 			Time.timeScale = 0;
@@ -83,9 +80,7 @@ public class levfail : MonoBehaviour {
 
 			if (PlayerPrefs.GetInt ("nc" + (pins.lord - 1), 0) == 1) {
 				PlayerPrefs.SetInt ("nc" + (pins.lord - 1), 0);
-				t = PlayerPrefs.GetInt ("ncl", 0);
-				t--;
-				PlayerPrefs.SetInt ("ncl", t);
+				PlayerPrefs.SetInt ("ncl", PlayerPrefs.GetInt ("ncl", 0) - 1);
 			}
 			if (Everyplay.IsRecordingSupported () == false || endirec.recenabled == 0) {
 				Destroy (GameObject.Find ("share"));

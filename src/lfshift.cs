@@ -3,7 +3,6 @@ using UnityEngine;
 public class lfshift : MonoBehaviour {
 	public GameObject  stuc;
 	public GameObject  str;
-	private int temp;
 
 	// Use this for initialization
 	void Start () {
@@ -36,9 +35,7 @@ public class lfshift : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("lclr", 0) < pins.lord) {
 			PlayerPrefs.SetInt ("lclr", pins.lord);
 			buttext.lcl = pins.lord;
-			temp = PlayerPrefs.GetInt ("ncl", 0);
-			temp++;
-			PlayerPrefs.SetInt ("ncl", temp);
+			PlayerPrefs.SetInt ("ncl", PlayerPrefs.GetInt ("ncl", 0) + 1);
 		}
 		pins.lord++;
 		Application.LoadLevel (1);

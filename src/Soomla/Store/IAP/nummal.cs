@@ -4,13 +4,11 @@ namespace Soomla.Store.IAP
 {
 public class nummal : MonoBehaviour {
 	public string gitid;
-	private int tempgitid;
 
 	// Use this for initialization
 	void Start () {
 			Debug.Log("attached");
-			tempgitid = StoreInventory.GetItemBalance(gitid);
-			gameObject.GetComponent<Text>().text = tempgitid.ToString();
+			gameObject.GetComponent<Text>().text = StoreInventory.GetItemBalance(gitid).ToString();
 	}
 	
 	// Update is called once per frame
