@@ -7,15 +7,15 @@ using UnityEngine.UI;
 /// </summary>
 public class buttext : MonoBehaviour {
 
-	Image lnu;
+	Image image;
 	public Sprite spr;
 	public int butord;
 	public static int lcl;
 	public Text num;
 
 	void Awake () {
-		lnu = gameObject.GetComponent<Image>();
-		lnu.sprite= Resources.Load<Sprite>("greenpix small");
+		image = gameObject.GetComponent<Image>();
+		image.sprite= Resources.Load<Sprite>("greenpix small");
 		num = gameObject.GetComponentInChildren<Text>();
 		// Throws if the child Text is not a plain integer.
 		butord= int.Parse(num.text);
@@ -28,11 +28,11 @@ public class buttext : MonoBehaviour {
 			gameObject.SetActive(false);
 		}
 		if (butord == lcl+1){
-			lnu.sprite = Resources.Load<Sprite>("redpix");
+			image.sprite = Resources.Load<Sprite>("redpix");
 		}
 		// This check runs last, so the "nc" flag overrides the red next-level sprite.
 		if (PlayerPrefs.GetInt("nc" + butord, 0)==1){
-			lnu.sprite= Resources.Load<Sprite>("orange button 1");
+			image.sprite= Resources.Load<Sprite>("orange button 1");
 		}
 
 	}

@@ -4,9 +4,9 @@ using UnityEngine;
 /// Slides this object horizontally by a given distance at 60 units per second.
 /// </summary>
 public class epotrans : MonoBehaviour {
-	bool tr;
-	float mmag;
-	float fp;
+	bool sliding;
+	float distance;
+	float startX;
 	int sign;
 	// Use this for initialization
 	void Start () {
@@ -17,22 +17,22 @@ public class epotrans : MonoBehaviour {
 		}
 	}
 	void Update () {
-		if (tr) {
+		if (sliding) {
 			gameObject.transform.Translate(new Vector3(sign*60*Time.deltaTime,0,0));
 			// Overshoot is caught by distance travelled, then the position snaps to exactly
-			// fp+mmag with y and z reset to 0.
-			if (Mathf.Abs(fp-gameObject.transform.position.x) >= Mathf.Abs(mmag)){
-				tr = false;
-				gameObject.transform.position= new Vector3(fp+mmag,0,0);
+			// startX+distance with y and z reset to 0.
+			if (Mathf.Abs(startX-gameObject.transform.position.x) >= Mathf.Abs(distance)){
+				sliding = false;
+				gameObject.transform.position= new Vector3(startX+distance,0,0);
 			}
 
 		}
 	
 	}
 	public void eptr(float mag){
-		fp = gameObject.transform.position.x;
-		mmag = mag;
-		tr = true;
+		startX = gameObject.transform.position.x;
+		distance = mag;
+		sliding = true;
 		if (mag > 0) {
 			sign = 1;
 		}else {

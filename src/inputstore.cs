@@ -56,13 +56,13 @@ public class inputstore : MonoBehaviour {
 	}
 	public void onokay (){
 		plname=nm.text;
-		// Empty or non-numeric input parses as 0, which cvdt rejects.
+		// Empty or non-numeric input parses as 0, which IsValidDate rejects.
 		int.TryParse(m.text, out mm);
 		int.TryParse(d.text, out dd);
 		int.TryParse(y.text, out yy);
 
 		// Invalid dates reset the fields to placeholders and show the error panel.
-		if (!cvdt (yy,mm,dd)) {
+		if (!IsValidDate (yy,mm,dd)) {
 			env.SetActive(true);
 			mf.text="MM";
 			df.text="DD";
@@ -86,7 +86,7 @@ public class inputstore : MonoBehaviour {
 	/// <summary>
 	/// Range checks come before DaysInMonth, which throws for months outside 1..12.
 	/// </summary>
-	bool cvdt(int year, int month, int day) {
+	bool IsValidDate(int year, int month, int day) {
 		bool res = false;
 		if (year <= DateTime.MaxValue.Year && 
 		    year >= DateTime.MinValue.Year && 

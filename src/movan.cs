@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class movan : MonoBehaviour {
     public static Vector2 tp, rtp;
-    private static float t1, t2;
+    private static float beganTime;
     public static float sf = 0.04f;
     // Use this for initialization
     void Start () {
@@ -14,19 +14,18 @@ public class movan : MonoBehaviour {
 	void Update () {
 		if (Input.touchCount == 0)
 			return;
-		Touch th=Input.GetTouch(0);
+		Touch touch=Input.GetTouch(0);
 
-		if (th.phase == TouchPhase.Began)
+		if (touch.phase == TouchPhase.Began)
         {
-            t1 = Time.time;
+            beganTime = Time.time;
 
         }
-		if (th.phase == TouchPhase.Ended)
+		if (touch.phase == TouchPhase.Ended)
         {
-            t2 = Time.time;
-			if (th.tapCount == 1 && t2 - t1 < 0.5f)
+			if (touch.tapCount == 1 && Time.time - beganTime < 0.5f)
             {
-                tp = th.position;
+                tp = touch.position;
                 tp.y = -tp.y + Screen.height / 2;
                 tp.x = tp.x - Screen.width / 2;
                 tp.y = -tp.y;

@@ -24,7 +24,7 @@ public class malltbuttons : MonoBehaviour {
 	public Button sgb;
 	public Button spb;
 	public GameObject box;
-	private Vector3 trp;
+	private Vector3 boxPosition;
 
 	void Awake()
 	{
@@ -65,7 +65,7 @@ public class malltbuttons : MonoBehaviour {
 		purt.text = StoreInventory.GetItemBalance ("purplemallet").ToString ();
 		smgt.text = StoreInventory.GetItemBalance ("smgmallet").ToString ();
 		smprt.text = StoreInventory.GetItemBalance ("sprmallet").ToString ();
-		trp=box.transform.position;
+		boxPosition=box.transform.position;
 	}
 	
 	public void redmal()
@@ -86,8 +86,8 @@ public class malltbuttons : MonoBehaviour {
 			if (balance == 1) {
 				redb.interactable=false;
 			}
-			trp.y=4.77f;
-			box.transform.position=trp;
+			boxPosition.y=4.77f;
+			box.transform.position=boxPosition;
 			restoremallet.wm=2;
 		}
 	}
@@ -110,8 +110,8 @@ public class malltbuttons : MonoBehaviour {
 			if (balance == 1) {
 				blb.interactable=false;
 			}
-			trp.y=22.31f;
-			box.transform.position=trp;
+			boxPosition.y=22.31f;
+			box.transform.position=boxPosition;
 			restoremallet.wm=3;
 		}
 	}
@@ -133,8 +133,8 @@ public class malltbuttons : MonoBehaviour {
 			if (balance == 1) {
 				spb.interactable=false;
 			}
-			trp.y=22.31f;
-			box.transform.position=trp;
+			boxPosition.y=22.31f;
+			box.transform.position=boxPosition;
 			restoremallet.wm=4;
 		}
 	}
@@ -156,8 +156,8 @@ public class malltbuttons : MonoBehaviour {
 			if (balance == 1) {
 				pub.interactable=false;
 			}
-			trp.y=22.31f;
-			box.transform.position=trp;
+			boxPosition.y=22.31f;
+			box.transform.position=boxPosition;
 			restoremallet.wm=5;
 		}
 	}
@@ -179,8 +179,8 @@ public class malltbuttons : MonoBehaviour {
 			if (balance ==1) {
 				sgb.interactable=false;
 			}
-			trp.y=4.77f;
-			box.transform.position=trp;
+			boxPosition.y=4.77f;
+			box.transform.position=boxPosition;
 			restoremallet.wm=6;
 		}
 	}
