@@ -21,8 +21,6 @@ public class grdrag : MonoBehaviour {
 		if (Input.touchCount > 0) {
 
 			Vector3 deln;
-			Vector2 up = new Vector2(0, 1);
-			Vector2 side = new Vector2(1, 0);
 			deln = Input.GetTouch(0).deltaPosition;
 			// Inside the box the Rigidbody moves freely; at any edge only the branches below
 			// apply.
@@ -36,22 +34,22 @@ public class grdrag : MonoBehaviour {
 							// At the top limit upd only downward or sideways drags are allowed, so
 							// the paddle can leave the edge but not pass it.
 							if (gameObject.transform.position.y >= upd){
-								if (Vector2.Dot(deln, up) <=0){
+								if (Vector2.Dot(deln, Vector2.up) <=0){
 									gameObject.transform.Translate(deln*a);
 								}
 								
 							}else if (gameObject.transform.position.y <=  -12.7){
-								if (Vector2.Dot(deln, up)>= 0){
+								if (Vector2.Dot(deln, Vector2.up)>= 0){
 									gameObject.transform.Translate(deln*a);
 								}
 								
 							}else if(gameObject.transform.position.x>=7.5) {
-								if (Vector2.Dot(deln, side) <=0){
+								if (Vector2.Dot(deln, Vector2.right) <=0){
 									gameObject.transform.Translate(deln*a);
 								}
 								
 							}else if (gameObject.transform.position.x <= -7.5 ){
-								if (Vector2.Dot(deln, side)>= 0){
+								if (Vector2.Dot(deln, Vector2.right)>= 0){
 									gameObject.transform.Translate(deln*a);
 								}
 								
@@ -61,22 +59,22 @@ public class grdrag : MonoBehaviour {
 					}else {
 						
 						if (gameObject.transform.position.y >= upd){
-							if (Vector2.Dot(deln, up) <=0){
+							if (Vector2.Dot(deln, Vector2.up) <=0){
 								gameObject.transform.Translate(deln*a);
 							}
 							
 						}else if (gameObject.transform.position.y <=  -12.7){
-							if (Vector2.Dot(deln, up)>= 0){
+							if (Vector2.Dot(deln, Vector2.up)>= 0){
 								gameObject.transform.Translate(deln*a);
 							}
 							
 						}else if(gameObject.transform.position.x>=7.5) {
-							if (Vector2.Dot(deln, side) <=0){
+							if (Vector2.Dot(deln, Vector2.right) <=0){
 								gameObject.transform.Translate(deln*a);
 							}
 							
 						}else if (gameObject.transform.position.x <= -7.5 ){
-							if (Vector2.Dot(deln, side)>= 0){
+							if (Vector2.Dot(deln, Vector2.right)>= 0){
 								gameObject.transform.Translate(deln*a);
 							}
 							
@@ -86,22 +84,22 @@ public class grdrag : MonoBehaviour {
 				}else {
 					
 					if (gameObject.transform.position.y >= upd){
-						if (Vector2.Dot(deln, up) <=0){
+						if (Vector2.Dot(deln, Vector2.up) <=0){
 							gameObject.transform.Translate(deln*a);
 						}
 						
 					}else if (gameObject.transform.position.y <=  -12.7){
-						if (Vector2.Dot(deln, up)>= 0){
+						if (Vector2.Dot(deln, Vector2.up)>= 0){
 							gameObject.transform.Translate(deln*a);
 						}
 						
 					}else if(gameObject.transform.position.x>=7.5) {
-						if (Vector2.Dot(deln, side) <=0){
+						if (Vector2.Dot(deln, Vector2.right) <=0){
 							gameObject.transform.Translate(deln*a);
 						}
 						
 					}else if (gameObject.transform.position.x <= -7.5 ){
-						if (Vector2.Dot(deln, side)>= 0){
+						if (Vector2.Dot(deln, Vector2.right)>= 0){
 							gameObject.transform.Translate(deln*a);
 						}
 						
@@ -111,22 +109,22 @@ public class grdrag : MonoBehaviour {
 			}else {
 				
 				if (gameObject.transform.position.y >= upd){
-					if (Vector2.Dot(deln, up) <=0){
+					if (Vector2.Dot(deln, Vector2.up) <=0){
 						gameObject.transform.Translate(deln*a);
 					}
 					
 				}else if (gameObject.transform.position.y <=  -12.7){
-					if (Vector2.Dot(deln, up)>= 0){
+					if (Vector2.Dot(deln, Vector2.up)>= 0){
 						gameObject.transform.Translate(deln*a);
 					}
 					
 				}else if(gameObject.transform.position.x>=7.5) {
-					if (Vector2.Dot(deln, side) <=0){
+					if (Vector2.Dot(deln, Vector2.right) <=0){
 						gameObject.transform.Translate(deln*a);
 					}
 					
 				}else if (gameObject.transform.position.x <= -7.5 ){
-					if (Vector2.Dot(deln, side)>= 0){
+					if (Vector2.Dot(deln, Vector2.right)>= 0){
 						gameObject.transform.Translate(deln*a);
 					}
 					

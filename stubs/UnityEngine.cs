@@ -370,6 +370,8 @@ namespace UnityEngine
 		{
 			this.x = x; this.y = y;
 		}
+		public static Vector2 up => new Vector2(0, 1);
+		public static Vector2 right => new Vector2(1, 0);
 		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
